@@ -1,0 +1,17 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class UI : MonoBehaviour
+{
+    public void Clicked()
+    {
+        // A new event instance is created on every click and the previous handle is overwritten;
+        // parameter 1 selects the click variant.
+        iUI = FMODUnity.RuntimeManager.CreateInstance(clickButton);
+        iUI.setParameterByName("waitForClick", 1);
+        iUI.start();
+    }
+    private FMOD.Studio.EventInstance iUI;
+    [FMODUnity.EventRef]
+    private string clickButton = "{56d899e8-a663-4529-b701-6e5aa7131c72}";
+}
