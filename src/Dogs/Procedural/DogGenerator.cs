@@ -33,8 +33,6 @@ namespace Dogs.Procedural
         private SpriteArray images;
         [SerializeField]
         private DogInformationManager descriptions;
-        [SerializeField]
-        private int descriptionCount = 2;
 
         [Space]
         [SerializeField]
@@ -89,11 +87,7 @@ namespace Dogs.Procedural
             data.information.dogName = names.GetRandomValue();
             data.information.image = images.GetRandomValue();
             data.information.image2 = images.GetRandomValue();
-            data.information.descriptions = new DogDescription[descriptionCount];
-            for (int i = 0; i < descriptionCount; i++)
-            {
-                data.information.descriptions[i] = descriptions.GetRandomDescription();
-            }
+            data.information.descriptions = new DogDescription[] { descriptions.GetRandomDescription(), descriptions.GetRandomDescription() };
 
             return data;
         }
