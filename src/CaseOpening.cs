@@ -62,6 +62,7 @@ public class CaseOpening : MonoBehaviour
                 // Parameter 2 picks the purchase sound; 3 is used for both failure cases.
                 purchaseInstance.setParameterByName("waitForClick", 2);
                 purchaseInstance.start();
+                purchaseInstance.release();
             }
             else
             {
@@ -72,6 +73,7 @@ public class CaseOpening : MonoBehaviour
                 purchaseInstance = FMODUnity.RuntimeManager.CreateInstance(clickButton);
                 purchaseInstance.setParameterByName("waitForClick", 3);
                 purchaseInstance.start();
+                purchaseInstance.release();
             }
         }
         else
@@ -83,6 +85,7 @@ public class CaseOpening : MonoBehaviour
             purchaseInstance = FMODUnity.RuntimeManager.CreateInstance(clickButton);
             purchaseInstance.setParameterByName("waitForClick", 3);
             purchaseInstance.start();
+            purchaseInstance.release();
         }
     }
 

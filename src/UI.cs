@@ -5,11 +5,12 @@ public class UI : MonoBehaviour
 {
     public void Clicked()
     {
-        // A new event instance is created on every click and the previous handle is overwritten;
-        // parameter 1 selects the click variant.
+        // A new event instance is created on every click and released once started, so it frees
+        // itself when the sound ends; parameter 1 selects the click variant.
         iUI = FMODUnity.RuntimeManager.CreateInstance(clickButton);
         iUI.setParameterByName("waitForClick", 1);
         iUI.start();
+        iUI.release();
     }
     private FMOD.Studio.EventInstance iUI;
     [FMODUnity.EventRef]

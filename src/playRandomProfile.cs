@@ -13,6 +13,7 @@ public class playRandomProfile : MonoBehaviour
         // Random.Range with ints excludes the max, so selectProfile is 0 to 8, never 9.
         profileInstance.setParameterByName("selectProfile", Random.Range(0, 9));
         profileInstance.start();
+        profileInstance.release();
         
 
     }

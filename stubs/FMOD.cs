@@ -1,5 +1,6 @@
 // Stand-in for the FMOD Studio audio engine and its Unity integration: instead of the audio device,
-// an event that starts prints one line naming it and the parameters set on it.
+// an event that starts prints one line naming it and the parameters set on it. It counts the
+// instances it holds, from their creation until their release.
 using System;
 using System.Globalization;
 using UnityEngine;
@@ -22,7 +23,12 @@ namespace FMOD.Studio
         public void setParameterByName(string name, float value) => parameters += " " + name + "=" + value.ToString(CultureInfo.InvariantCulture);
         public void set3DAttributes(ATTRIBUTES_3D attributes) { }
         public void start() => Console.WriteLine("sound " + path + parameters);
-        public void release() { }
+        public void release()
+        {
+            if (path != null)
+                FMODUnity.RuntimeManager.LiveInstances--;
+            path = null;
+        }
     }
 }
 
@@ -33,7 +39,13 @@ namespace FMODUnity
 
     public static class RuntimeManager
     {
-        public static FMOD.Studio.EventInstance CreateInstance(string path) => new FMOD.Studio.EventInstance { path = path };
+        public static int LiveInstances { get; internal set; }
+
+        public static FMOD.Studio.EventInstance CreateInstance(string path)
+        {
+            LiveInstances++;
+            return new FMOD.Studio.EventInstance { path = path };
+        }
         public static void PlayOneShot(string path) => Console.WriteLine("sound " + path);
     }
 

@@ -68,6 +68,7 @@ public class GameTests
     [Fact]
     public void EachButtonMovesTheCameraToItsBoardWhileTheBlockerCatchesPresses()
     {
+        int liveSounds = FMODUnity.RuntimeManager.LiveInstances;
         Do("press job");
         Assert.True(scene.menu.panelBlocker.activeSelf);
         Do("press shop", "wait 1.5");
@@ -79,6 +80,7 @@ public class GameTests
         AssertCameraAt(10, 2, -30, 0);
         Do("press back", "wait 1.5");
         AssertCameraAt(0, 2, -30, 180);
+        Assert.Equal(liveSounds, FMODUnity.RuntimeManager.LiveInstances);
     }
 
     [Fact]

@@ -78,6 +78,7 @@ namespace Dogs.Selection
                 // Parameter 0 selects the hover sound on the shared click event.
                 mouseoverInstance.setParameterByName("waitForClick", 0);
                 mouseoverInstance.start();
+                mouseoverInstance.release();
             }
         }
 
