@@ -7,12 +7,12 @@ public class UI : MonoBehaviour
     {
         // A new event instance is created on every click and released once started, so it frees
         // itself when the sound ends; parameter 1 selects the click variant.
-        iUI = FMODUnity.RuntimeManager.CreateInstance(clickButton);
-        iUI.setParameterByName("waitForClick", 1);
-        iUI.start();
-        iUI.release();
+        clickInstance = FMODUnity.RuntimeManager.CreateInstance(clickButton);
+        clickInstance.setParameterByName("waitForClick", 1);
+        clickInstance.start();
+        clickInstance.release();
     }
-    private FMOD.Studio.EventInstance iUI;
+    private FMOD.Studio.EventInstance clickInstance;
     [FMODUnity.EventRef]
     private string clickButton = "{56d899e8-a663-4529-b701-6e5aa7131c72}";
 }
