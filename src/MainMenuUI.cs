@@ -120,16 +120,16 @@ public class MainMenuUI : MonoBehaviour
 
     private IEnumerator MoveToLocation(Transform target, Transform lookTarget, float delta)
     {
-        float Time_taken = 0.0f;
+        float timeTaken = 0.0f;
 
         ReachedTarget = false;
 
         // Runs for about 1 / delta frames; each frame moves a fraction cameraSpeed * delta of the
         // remaining distance, so it eases in and may stop short of the target.
-        while (Time_taken < 1)
+        while (timeTaken < 1)
         {
 
-            Time_taken += delta;
+            timeTaken += delta;
 
             mainCamera.transform.position = Vector3.Lerp(mainCamera.transform.position, target.position, cameraSpeed * delta);
 
@@ -139,7 +139,6 @@ public class MainMenuUI : MonoBehaviour
 
         }
 
-        Time_taken = 0.0f;
         // Starting several moves at once lets the first to finish clear the blocker while others
         // still run.
         ReachedTarget = true;
