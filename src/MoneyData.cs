@@ -9,15 +9,14 @@ public class MoneyData : ScriptableObject
 
     public void CreateReward()
     {
-        moneyReward = 0;
         // Int Random.Range excludes the max, so a reward is 7 to 11.
-        moneyReward += Random.Range(7, 12);
+        moneyReward = Random.Range(7, 12);
     }    
 
     public void AddingCash()
     {
         // Adds the last created reward; calling this twice without CreateReward pays the same
         // reward twice.
-        moneyAmount = moneyAmount += moneyReward;
+        moneyAmount += moneyReward;
     }
 }
