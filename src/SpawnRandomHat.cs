@@ -45,7 +45,7 @@ public class SpawnRandomHat : MonoBehaviour
     /// <summary>
     /// Uses &lt;=, so a chance of 1 always spawns.
     /// </summary>
-    private bool CanSpawnHat(float spawnChance) => Random.Range(0f, 1f) <= spawnChance;
+    private bool CanSpawnHat(float chance) => Random.Range(0f, 1f) <= chance;
 
     private void SpawnHat(Hat hat)
     {
