@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using Dogs.Events;
 using UnityEngine;
 
@@ -28,13 +29,13 @@ namespace Dogs.Spawning
         {
             // A copy is needed because the loop writes into points while items are removed from
             // the list; each transform is used exactly once.
-            System.Collections.Generic.List<Transform> list = new System.Collections.Generic.List<Transform>(points);
+            List<Transform> list = new List<Transform>(points);
 
             for (int i = 0; i < points.Length; i++)
             {
-                Transform temp = list[UnityEngine.Random.Range(0, list.Count)];
-                points[i] = temp;
-                list.Remove(temp);
+                Transform point = list[Random.Range(0, list.Count)];
+                points[i] = point;
+                list.Remove(point);
             }
 
             return points;
