@@ -86,8 +86,6 @@ namespace Dogs.Movement
 
             agent.enabled = true;
             // Setting a destination needs an enabled agent on a NavMesh.
-            agent.destination = targetPos;
-
             if(agent.isActiveAndEnabled)
             {
                 agent.destination = targetPos;
