@@ -127,6 +127,7 @@ public class Scene
         Engine.Set(generator, "images", images);
         Engine.Set(generator, "descriptions", descriptions);
 
+        MouseRaycast mouse = new GameObject("Mouse Raycast").AddComponent<MouseRaycast>();
         DogSelector selector = new GameObject("Dog Selector").AddComponent<DogSelector>();
         DogWindow window = new GameObject("Dog Window").AddComponent<DogWindow>();
         windowText = Text("Dog Window Text", window.transform);
@@ -161,7 +162,6 @@ public class Scene
         onMainDog.AddListener(selector.SetMainDog);
         onMainDog.AddListener(posterData.UpdatePoster);
 
-        MouseRaycast mouse = new GameObject("Mouse Raycast").AddComponent<MouseRaycast>();
         Wire<RaycastHitEvent>(mouse, "onRaycastHit").AddListener(selector.GetRaycastHit);
         Wire<UnityEvent>(mouse, "onClick").AddListener(selector.OnClick);
 

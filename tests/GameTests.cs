@@ -45,7 +45,7 @@ public class GameTests
     void PointAt(Transform dog)
     {
         Vector3 point = scene.ScreenPoint(dog);
-        Do(FormattableString.Invariant($"mouse {point.x} {point.y}"), "wait 0.1");
+        Do(FormattableString.Invariant($"mouse {point.x} {point.y}"));
     }
 
     /// <summary>
