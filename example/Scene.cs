@@ -127,6 +127,7 @@ public class Scene
         Engine.Set(generator, "images", images);
         Engine.Set(generator, "descriptions", descriptions);
 
+        // Made before the selector so it updates first and the selector hovers over this frame's hit.
         MouseRaycast mouse = new GameObject("Mouse Raycast").AddComponent<MouseRaycast>();
         DogSelector selector = new GameObject("Dog Selector").AddComponent<DogSelector>();
         DogWindow window = new GameObject("Dog Window").AddComponent<DogWindow>();
